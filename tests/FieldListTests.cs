@@ -21,9 +21,9 @@ namespace FieldList.Tests
             return FieldFilePath;
         }
 
-        private static Panel RowPanel(FieldList List)
+        private static Panel RowPanel(FieldList FieldBox)
         {
-            return List.Controls.OfType<Panel>().Single();
+            return FieldBox.Controls.OfType<Panel>().Single();
         }
 
         #endregion
@@ -33,9 +33,9 @@ namespace FieldList.Tests
         [Fact]
         public void LoadFields_SkipsHeaderAndBuildsRows()
         {
-            FieldList List = new FieldList();
-            List.LoadFields(WriteFieldFile("2", "Skipped@x", "Skipped Too", "First Name", "Color@Red@Blue"));
-            Panel panel1 = RowPanel(List);
+            FieldList FieldBox = new FieldList();
+            FieldBox.LoadFields(WriteFieldFile("2", "Skipped@x", "Skipped Too", "First Name", "Color@Red@Blue"));
+            Panel panel1 = RowPanel(FieldBox);
 
             // TextBox and ComboBox named after the field, spaces as '_'
             TextBox txtBox = (TextBox)panel1.Controls["txtFirst_Name"];
@@ -55,29 +55,29 @@ namespace FieldList.Tests
         [Fact]
         public void LoadFields_MissingFileThrowsOwnMessage()
         {
-            FieldList List = new FieldList();
-            Exception Error = Assert.Throws<Exception>(() => List.LoadFields(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt")));
+            FieldList FieldBox = new FieldList();
+            Exception Error = Assert.Throws<Exception>(() => FieldBox.LoadFields(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt")));
             Assert.Equal("'Field List' File Can not be found!", Error.Message);
         }
 
         [Fact]
         public void GetValues_ReturnsBoxTextsInFieldOrder()
         {
-            FieldList List = new FieldList();
-            List.LoadFields(WriteFieldFile("0", "A", "B@x@y", "C"));
-            RowPanel(List).Controls["txtA"].Text = "a";
-            RowPanel(List).Controls["txtC"].Text = "c";
+            FieldList FieldBox = new FieldList();
+            FieldBox.LoadFields(WriteFieldFile("0", "A", "B@x@y", "C"));
+            RowPanel(FieldBox).Controls["txtA"].Text = "a";
+            RowPanel(FieldBox).Controls["txtC"].Text = "c";
 
-            Assert.Equal(new List<string> { "a", "x", "c" }, List.GetValues());
+            Assert.Equal(new List<string> { "a", "x", "c" }, FieldBox.GetValues());
         }
 
         [Fact]
         public void SetValues_FillsBoxesInFieldOrder()
         {
-            FieldList List = new FieldList();
-            List.LoadFields(WriteFieldFile("0", "A", "B@x@y", "C"));
-            List.SetValues(new List<string> { "1", "y", "3" });
-            Panel panel1 = RowPanel(List);
+            FieldList FieldBox = new FieldList();
+            FieldBox.LoadFields(WriteFieldFile("0", "A", "B@x@y", "C"));
+            FieldBox.SetValues(new List<string> { "1", "y", "3" });
+            Panel panel1 = RowPanel(FieldBox);
 
             Assert.Equal("1", panel1.Controls["txtA"].Text);
             Assert.Equal(1, ((ComboBox)panel1.Controls["cmbB"]).SelectedIndex);
@@ -87,15 +87,15 @@ namespace FieldList.Tests
         [Fact]
         public void Scrolling_FollowsRowsAndControlHeight()
         {
-            FieldList List = new FieldList();
-            List.Height = 100;
-            List.LoadFields(WriteFieldFile(new[] { "0" }.Concat(Enumerable.Range(1, 10).Select(i => "Field " + i)).ToArray()));
-            Panel panel1 = RowPanel(List);
-            VScrollBar SCRBar = List.Controls.OfType<VScrollBar>().Single();
+            FieldList FieldBox = new FieldList();
+            FieldBox.Height = 100;
+            FieldBox.LoadFields(WriteFieldFile(new[] { "0" }.Concat(Enumerable.Range(1, 10).Select(i => "Field " + i)).ToArray()));
+            Panel panel1 = RowPanel(FieldBox);
+            VScrollBar SCRBar = FieldBox.Controls.OfType<VScrollBar>().Single();
 
             // Rows taller than the control turn the bar on
             Assert.True(SCRBar.Enabled);
-            Assert.Equal(panel1.Height - List.Height, SCRBar.Maximum);
+            Assert.Equal(panel1.Height - FieldBox.Height, SCRBar.Maximum);
 
             // Scrolling as a user would moves the rows up
             SCRBar.Value = 50;
@@ -104,7 +104,7 @@ namespace FieldList.Tests
             Assert.Equal(-50, panel1.Top);
 
             // A control taller than the rows turns it off and resets the rows
-            List.Height = panel1.Height + 10;
+            FieldBox.Height = panel1.Height + 10;
             Assert.False(SCRBar.Enabled);
             Assert.Equal(0, panel1.Top);
         }
