@@ -40,13 +40,12 @@ namespace FieldListExample
             // Load the fields, and the values when given
             try {
                 FieldBox.LoadFields(args[0]);
+                if (args.Length > 1) {
+                    FieldBox.SetValues(new List<string>(File.ReadAllLines(args[1])));
+                }
             } catch (Exception ex) {
                 Console.Error.WriteLine(ex.Message);
                 return 1;
-            }
-
-            if (args.Length > 1) {
-                FieldBox.SetValues(new List<string>(File.ReadAllLines(args[1])));
             }
 
             // Print the values and close on OK

@@ -38,7 +38,6 @@ namespace FieldList
             string LabelName, LabelNameVariable;
             string[] FieldDataArray;
             int TopValue, FieldType, FieldCount;
-            System.IO.StreamReader FieldFile;
 
             // Validate User input
             if (! System.IO.File.Exists(FieldFilePath)) {
@@ -48,11 +47,14 @@ namespace FieldList
             TopValue = 0;
             FieldType = 0;
 
+            // Remove the Fields of an earlier Load
+            panel1.Controls.Clear();
+
             // Full length size of Panel Box on First Load
             panel1.Width = this.Width - 10 - SCRBar.Width;
 
             // Open File of Control Types
-            FieldFile = new System.IO.StreamReader(FieldFilePath);
+            using System.IO.StreamReader FieldFile = new System.IO.StreamReader(FieldFilePath);
             FieldCount = System.Convert.ToInt32(FieldFile.ReadLine());
 
             // Skip Finished Tables
