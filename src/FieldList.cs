@@ -37,7 +37,7 @@ namespace FieldList
             string TempString;
             string LabelName, LabelNameVariable;
             string[] FieldDataArray;
-            int TopValue, FieldType, FieldCount;
+            int TopValue, LoopCounter, FieldCount;
 
             // Validate User input
             if (! System.IO.File.Exists(FieldFilePath)) {
@@ -45,7 +45,7 @@ namespace FieldList
             } 
 
             TopValue = 0;
-            FieldType = 0;
+            LoopCounter = 0;
 
             // Remove the Fields of an earlier Load
             panel1.Controls.Clear();
@@ -58,7 +58,7 @@ namespace FieldList
             FieldCount = System.Convert.ToInt32(FieldFile.ReadLine());
 
             // Skip Finished Tables
-            for (FieldType = 0; FieldType < FieldCount; FieldType++) {
+            for (LoopCounter = 0; LoopCounter < FieldCount; LoopCounter++) {
                 TempString = FieldFile.ReadLine();
             }
 
@@ -96,9 +96,9 @@ namespace FieldList
                     cmbBoxArray.Top = TopValue;
 
                     // Add the Items
-                    for (FieldType = 0; FieldType < FieldDataArray.GetUpperBound(0); FieldType++)
+                    for (LoopCounter = 0; LoopCounter < FieldDataArray.GetUpperBound(0); LoopCounter++)
                     {
-                        cmbBoxArray.Items.Add(FieldDataArray.GetValue(FieldType + 1));
+                        cmbBoxArray.Items.Add(FieldDataArray.GetValue(LoopCounter + 1));
                     }
 
                     // Set Name and add to the Panel Control
