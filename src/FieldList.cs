@@ -69,7 +69,7 @@ namespace FieldList
 
                 // Split Table String
                 FieldDataArray = TempString.Split('@');
-                LabelName = FieldDataArray.GetValue(0).ToString();
+                LabelName = FieldDataArray[0];
                 LabelNameVariable = LabelName.Replace(' ', '_');
 
                 if (TopValue > 0)
@@ -98,7 +98,7 @@ namespace FieldList
                     // Add the Items
                     for (LoopCounter = 0; LoopCounter < FieldDataArray.GetUpperBound(0); LoopCounter++)
                     {
-                        cmbBoxArray.Items.Add(FieldDataArray.GetValue(LoopCounter + 1));
+                        cmbBoxArray.Items.Add(FieldDataArray[LoopCounter + 1]);
                     }
 
                     // Set Name and add to the Panel Control
